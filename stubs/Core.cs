@@ -26,13 +26,3 @@ namespace NinjaTrader.Cbi
         }
     }
 }
-
-namespace NinjaTrader.Custom
-{
-    /// <summary>
-    /// The resource type that the scripts' Display attributes name.
-    /// </summary>
-    public static class Resource
-    {
-    }
-}

@@ -28,6 +28,7 @@ namespace NinjaTrader.NinjaScript.DrawingTools
 		private double cumVolume;
 		private double cumTp;
 		private SharpDX.Direct2D1.Brush dxBrush;
+		private Brush lineBrush;
 		private Brush areaBrush;
 		private Brush outlineBrush;
 		private double minVWAP = double.MaxValue;
@@ -37,7 +38,12 @@ namespace NinjaTrader.NinjaScript.DrawingTools
 		public ChartAnchor StartAnchor { get; set; }
 		[XmlIgnore]
 		[Display(Name = "Line Color", GroupName = "Appearance", Order = 1)]
-		public Brush LineBrush { get; set; }
+		public Brush LineBrush
+		{
+			get { return lineBrush; }
+			// The Direct2D brush is dropped with the old colour; OnRender makes it again.
+			set { lineBrush = value; dxBrush?.Dispose(); dxBrush = null; }
+		}
 		/// <summary>
 		/// The Brush is XmlIgnore; this string form is what saves and restores it.
 		/// </summary>
@@ -157,6 +163,8 @@ namespace NinjaTrader.NinjaScript.DrawingTools
 			// drawn line.
 			minVWAP = double.MaxValue;
 			maxVWAP = double.MinValue;
+			if (dxBrush == null)
+				dxBrush = LineBrush.ToDxBrush(RenderTarget);
 			for (int i = startIdx; i <= endIdx; i++)
 			{
 				double vol  = bars.GetVolume(i);

@@ -95,10 +95,10 @@ namespace NinjaTrader.NinjaScript.Indicators.GalveVan
         [Display(Name = "Anchor Date Time", Description = "Anchor Date Time", Order = 1, GroupName = "Parameters")]
         public DateTime AnchorDateTime { get; set; }
 
-        [Display(ResourceType = typeof(Custom.Resource), Name = "Show Text Label", GroupName = "Parameters", Order = 80)]
+        [Display(Name = "Show Text Label", GroupName = "Parameters", Order = 80)]
         public bool ShowTextLabels { get; set; }
 
-        [Display(ResourceType = typeof(Custom.Resource), Name = "Label Text", GroupName = "Parameters", Order = 90)]
+        [Display(Name = "Label Text", GroupName = "Parameters", Order = 90)]
         public string LblVWAPAnchored { get; set; }
 
         #region Text Labels
