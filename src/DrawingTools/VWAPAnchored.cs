@@ -157,7 +157,7 @@ namespace NinjaTrader.NinjaScript.DrawingTools
 			cumVolume = 0;
 			cumTp = 0;
 			int endIdx = chartBars.ToIndex;
-			float firstX = 0, firstY = 0;
+			float prevX = 0, prevY = 0;
 			bool firstPoint = true;
 			// These extremes are read by OnCalculateMinMax, so the price scale is fitted to the
 			// drawn line.
@@ -185,11 +185,11 @@ namespace NinjaTrader.NinjaScript.DrawingTools
 				// The first bar only sets the start point; each later bar draws one segment from
 				// the previous bar's point.
 				if (!firstPoint)
-					RenderTarget.DrawLine(new Vector2(firstX, firstY), new Vector2(x, y), dxBrush, LineWidth);
+					RenderTarget.DrawLine(new Vector2(prevX, prevY), new Vector2(x, y), dxBrush, LineWidth);
 				else
 					firstPoint = false;
-				firstX = x;
-				firstY = y;
+				prevX = x;
+				prevY = y;
 			}
 			DrawAnchor(chartControl, chartScale);
 			// Asks the panel to measure again so the scale can take the extremes just computed.
@@ -205,15 +205,15 @@ namespace NinjaTrader.NinjaScript.DrawingTools
 			areaDeviceBrush.RenderTarget = RenderTarget;
 			outlineDeviceBrush.RenderTarget = RenderTarget;
 			RenderTarget.AntialiasMode = SharpDX.Direct2D1.AntialiasMode.PerPrimitive;
-			float bordSize = 7;
+			float radius = 7;
 			// During hit testing the selection brush is used, so the dot is hit-testable whatever
 			// its colours are.
 			SharpDX.Direct2D1.Brush tmpBrush = IsInHitTest ? chartControl.SelectionBrush : areaDeviceBrush.BrushDX;
 			if (tmpBrush != null)
-				RenderTarget.FillEllipse(new Ellipse(new Vector2((float)pt.X, (float)pt.Y), bordSize, bordSize), tmpBrush);
+				RenderTarget.FillEllipse(new Ellipse(new Vector2((float)pt.X, (float)pt.Y), radius, radius), tmpBrush);
 			tmpBrush = IsInHitTest ? chartControl.SelectionBrush : outlineDeviceBrush.BrushDX;
 			if (tmpBrush != null)
-				RenderTarget.DrawEllipse(new Ellipse(new Vector2((float)pt.X, (float)pt.Y), bordSize, bordSize), tmpBrush);
+				RenderTarget.DrawEllipse(new Ellipse(new Vector2((float)pt.X, (float)pt.Y), radius, radius), tmpBrush);
 		}
 		public override void OnRenderTargetChanged()
 		{
